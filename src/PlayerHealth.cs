@@ -8,6 +8,12 @@ public class PlayerHealth : MonoBehaviour {
     /// </summary>
     public static float health;
 
+    // Use this for initialization
+    void Start () {
+        // Collisions starts the player at 10 too.
+        health = 10;
+    }
+
     // Update is called once per frame
     void Update()
     {
@@ -27,7 +33,7 @@ public class PlayerHealth : MonoBehaviour {
             health -= 1.0f;
         }
     }
-    EnterDoor spawn;
+    public EnterDoor spawn;
 
     void OnLevelWasLoaded()
     {
