@@ -40,11 +40,13 @@ public static class Example
             switch (words.FirstOrDefault())
             {
                 case "enter" when words.Length == 3:
-                    Touch(Find(words[1]), Find(words[2]), "Enter");
-                    contacts.Add((Find(words[1]), Find(words[2])));
+                    GameObject a = Find(words[1]), b = Find(words[2]);
+                    Touch(a, b, "Enter");
+                    contacts.Add((a, b));
                     break;
                 case "exit" when words.Length == 3:
-                    GameObject a = Find(words[1]), b = Find(words[2]);
+                    a = Find(words[1]);
+                    b = Find(words[2]);
                     if (contacts.RemoveAll(c => (c.a == a && c.b == b) || (c.a == b && c.b == a)) == 0)
                     {
                         throw new ArgumentException($"{a.name} and {b.name} are not touching");

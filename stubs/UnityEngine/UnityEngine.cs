@@ -275,7 +275,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(string name) => held.Contains(name) && !before.Contains(name);
         public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString().ToLower());
-        public static bool GetKeyUp(KeyCode key) => before.Contains(key.ToString().ToLower()) && !held.Contains(key.ToString().ToLower());
+        public static bool GetKeyUp(KeyCode key) => before.Except(held).Contains(key.ToString().ToLower());
     }
 
     /// <summary>Mass 1, and nothing moves it by itself.</summary>
