@@ -22,9 +22,8 @@ public class CameraMovement : MonoBehaviour
         cam.orthographicSize = (Screen.height / 100f)/2f;
         if (follow)
         {
-            // Moves a tenth of the way to the target each frame, then offsets slightly up and -10
-            // in z.
-            transform.position = Vector3.Lerp(transform.position, follow.position, 0.1f) + new Vector3(0, 0.08f, -10);
+            // Moves a tenth of the way each frame to the target, offset slightly up and -10 in z.
+            transform.position = Vector3.Lerp(transform.position, follow.position + new Vector3(0, 0.08f, -10), 0.1f);
         }
     }
 

@@ -57,7 +57,7 @@ public class DecisionTree
             {
                 left.search();
             }
-            else if(!decision())
+            else
             {
                 right.search();
             }

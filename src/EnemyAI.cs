@@ -45,7 +45,7 @@ public class EnemyAI : MonoBehaviour {
         // Within 1.5 units counts as attack range.
         if(Vector3.Distance(transform.position, target.position) < 1.5f)
         {
-            myAnimator.SetBool("speed", false);
+            myAnimator.SetFloat("speed", 0f);
             return true;
         }
         myAnimator.SetBool("block", false);
@@ -67,9 +67,9 @@ public class EnemyAI : MonoBehaviour {
 
     public bool d_isPlayerHpLow()
     {
-        // True while current health is below twice the snapshot: with a start of 100, true below
-        // 200.
-        if(PlayerHealth.health/2 < playerHealth)
+        // True while current health is below half the snapshot: with a start of 100, true below
+        // 50.
+        if(PlayerHealth.health < playerHealth/2)
         {
             return true;
         }
@@ -82,7 +82,7 @@ public class EnemyAI : MonoBehaviour {
     public bool d_isHpLow()
     {
         // Same rule as d_isPlayerHpLow, applied to EnemyHealth.
-        if (EnemyHealth.health/2 < enemyHealth)
+        if (EnemyHealth.health < enemyHealth/2)
         {
             return true;
         }
@@ -110,7 +110,7 @@ public class EnemyAI : MonoBehaviour {
         
         Debug.Log("attacking");
         
-        myAnimator.SetBool("speed", false); 
+        myAnimator.SetFloat("speed", 0f); 
         myAnimator.SetBool("attack", true);
         Enemy.velocity = Vector2.zero;
 
@@ -153,7 +153,7 @@ public class EnemyAI : MonoBehaviour {
         }
         else if(target.transform.position.x >= transform.position.x)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
 
     }
@@ -162,7 +162,7 @@ public class EnemyAI : MonoBehaviour {
     {
         Debug.Log("moving");
         myAnimator.SetFloat("speed", 1f);
-        transform.position = Vector2.MoveTowards(-transform.position, target.position, speed * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, target.position, -speed * Time.deltaTime);
 
         if (target.transform.position.x <= transform.position.x)
         {
@@ -170,7 +170,7 @@ public class EnemyAI : MonoBehaviour {
         }
         else if (target.transform.position.x >= transform.position.x)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = Quaternion.identity;
         }
 
     }

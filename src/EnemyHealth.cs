@@ -24,8 +24,8 @@ public class EnemyHealth : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // Loses 1 per trigger entry with an object tagged Enemy.
-        if (other.gameObject.tag == "Enemy")
+        // Loses 1 per trigger entry with an object tagged Player.
+        if (other.gameObject.tag == "Player")
         {
             Debug.Log("hit");
             health -= 1.0f;

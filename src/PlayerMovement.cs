@@ -99,14 +99,18 @@ public class PlayerMovement : MonoBehaviour {
     {
         Vector3 rotationEulerAngle = gameObject.transform.rotation.eulerAngles;
         Vector3 positionPlayer = transform.localPosition;
-        // Outside x -4..5 the rotation is fully reset. Inside that range, only a z tilt above 90
-        // degrees is set back to 0.
+        // Outside x -4..5 the rotation is fully reset. Inside that range, only a z tilt of more than
+        // 90 degrees either way is set back to 0. eulerAngles run 0..360, so z is read as -180..180.
         if (positionPlayer.x < -4.0f || positionPlayer.x > 5.0f)
         {
             transform.localRotation = Quaternion.Euler(0f, 0, 0f);
         }
         else
         {
+            if (rotationEulerAngle.z > 180.0f)
+            {
+                rotationEulerAngle.z -= 360.0f;
+            }
             if (rotationEulerAngle.z > 90.0f)
             {
                 rotationEulerAngle.z = Mathf.Clamp(0, 0,0);

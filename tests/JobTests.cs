@@ -106,7 +106,7 @@ public class JobTests
     {
         Play("mainScene1", "");
         Assert.Equal(5.4f, Get<Camera>("Main Camera").orthographicSize, 3);
-        Assert.Equal(new Vector3(0, -0.12f, -10).ToString(), Place("Main Camera").position.ToString());
+        Assert.Equal(new Vector3(0, -0.19f, -1).ToString(), Place("Main Camera").position.ToString());
     }
 
     [Fact]
@@ -234,6 +234,7 @@ public class JobTests
         Place("Enemy").position = new Vector3(1, -2, 0);
         Run("");
         Assert.Equal(true, Parameter("Enemy", "attack"));
+        Assert.Equal(0f, Parameter("Enemy", "speed"));
         for (int i = 0; i < 50 && !(bool)Parameter("Enemy", "block"); i++)
         {
             Run("", "space");
@@ -259,12 +260,12 @@ public class JobTests
     }
 
     [Fact]
-    public void EnemyHealthStartsRandomLosesOnePerEnemyContactAndDestroysAtZero()
+    public void EnemyHealthStartsRandomLosesOnePerPlayerContactAndDestroysAtZero()
     {
         Play("mainScene1");
         Assert.InRange(EnemyHealth.health, 50, 499);
         float health = EnemyHealth.health;
-        Assert.Contains("hit", Run("enter Enemy Enemy"));
+        Run("enter Player Enemy");
         Assert.Equal(health - 1, EnemyHealth.health);
         EnemyHealth.health = 0;
         Run("");
@@ -276,8 +277,8 @@ public class JobTests
     {
         Play("mainScene1", "enter Player Church", "exit Player Church", "10");
         Assert.Equal(new Vector3(0, -2, 0), Place("Player").position);
-        string log = Run(Enumerable.Repeat(new[] { "enter Player Enemy", "exit Player Enemy" }, 10).SelectMany(l => l).Append("").ToArray());
-        Assert.Equal(10, log.Split("hit").Length - 1);
+        Run(Enumerable.Repeat(new[] { "enter Player Enemy", "exit Player Enemy" }, 10).SelectMany(l => l).Append("").ToArray());
+        Assert.Equal(0, PlayerHealth.health);
         Assert.Equal(Place("ChurchSpawn").position, Place("Player").position);
     }
 
@@ -286,9 +287,10 @@ public class JobTests
     {
         string folder = Directory.CreateTempSubdirectory().FullName, before = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(folder);
-        Run("menu Assets/Create/New Weapon");
+        Run("menu Assets/Create/New Weapon", "menu Assets/Create/New Weapon");
         Directory.SetCurrentDirectory(before);
         Assert.Contains("type: WeaponStats", File.ReadAllText(Path.Combine(folder, "Assets/NewWeapon.asset")));
+        Assert.Contains("type: WeaponStats", File.ReadAllText(Path.Combine(folder, "Assets/NewWeapon 1.asset")));
         Assert.IsType<WeaponStats>(Selection.activeObject);
     }
 }

@@ -24,6 +24,18 @@ namespace UnityEditor
                 .Select(f => f.Name + ": " + f.GetValue(asset)).Prepend("type: " + asset.GetType().Name));
         }
 
+        // The path itself when no file is there, else the first free one with " 1", " 2" and so on
+        // after the name.
+        public static string GenerateUniqueAssetPath(string path)
+        {
+            string free = path;
+            for (int number = 1; File.Exists(free); number++)
+            {
+                free = Path.ChangeExtension(path, null) + " " + number + Path.GetExtension(path);
+            }
+            return free;
+        }
+
         // CreateAsset has already written the file: nothing is left unsaved.
         public static void SaveAssets() { }
     }
