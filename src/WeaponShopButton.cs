@@ -26,11 +26,9 @@ public class WeaponShopButton : MonoBehaviour {
     void setButton()
     {
         // weaponNumber must be a valid index into characterLook.weapons, or Start throws.
-        string costTemp = characterLook.weapons[weaponNumber].cost.ToString();
-
         wepName.text = characterLook.weapons[weaponNumber].weaponName;
         description.text = characterLook.weapons[weaponNumber].weaponDescription;
-        cost.text = costTemp;
+        cost.text = characterLook.weapons[weaponNumber].cost.ToString();
     }
 
     public void OnClick()
