@@ -124,7 +124,7 @@ public class ArenaCombatControl : MonoBehaviour
         // 90 degrees either way is set back to 0. eulerAngles run 0..360, so z is read as -180..180.
         if (positionPlayer.x < -4.0f || positionPlayer.x > 5.0f)
         {
-            transform.localRotation = Quaternion.Euler(0f, 0, 0f);
+            transform.localRotation = Quaternion.identity;
         }
         else
         {
@@ -134,12 +134,12 @@ public class ArenaCombatControl : MonoBehaviour
             }
             if (rotationEulerAngle.z > 90.0f)
             {
-                rotationEulerAngle.z = Mathf.Clamp(0, 0, 0);
+                rotationEulerAngle.z = 0f;
                 transform.rotation = Quaternion.Euler(rotationEulerAngle);
             }
             if (rotationEulerAngle.z < -90.0f)
             {
-                rotationEulerAngle.z = Mathf.Clamp(0, 0, 0);
+                rotationEulerAngle.z = 0f;
                 transform.rotation = Quaternion.Euler(rotationEulerAngle);
             }
         }
