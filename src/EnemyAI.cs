@@ -121,7 +121,7 @@ public class EnemyAI : MonoBehaviour {
     {
         Debug.Log("run");
         // The int overload gives 0 or 1. Only 1 blocks, so about half the calls block.
-        float run = Random.Range(0, 2);
+        int run = Random.Range(0, 2);
         if (run == 1)
         {
             myAnimator.SetBool("attack", false);
