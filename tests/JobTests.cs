@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job of shared/JOBS.md, then the rules they rest on, driven through the example's scenes and input lines.</summary>
+/// <summary>Each job the scripts offer, then the rules they rest on, driven through the example's scenes and input lines.</summary>
 public class JobTests
 {
     /// <summary>Loads the scene with no key held, runs the lines and returns what they printed.</summary>
